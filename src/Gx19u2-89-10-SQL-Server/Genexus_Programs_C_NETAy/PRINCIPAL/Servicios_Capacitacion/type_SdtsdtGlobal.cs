@@ -1,0 +1,13 @@
+using GeneXus.Application;
+using GeneXus.Utils;
+
+namespace GeneXus.Programs
+{
+	public class SdtsdtGlobal : GxUserType
+	{
+		public SdtsdtGlobal( IGxContext context )
+		{
+		}
+	}
+
+}
