@@ -80,13 +80,11 @@ namespace GeneXus.Data.NTier
 
 	public class CursorDef
 	{
-		public readonly String Name;
 		public readonly String Stmt;
 		public readonly Object[] Parms;
 
 		public CursorDef( String name, String stmt, bool hasNested, GxErrorMask errMask, bool hold, IDataStoreHelper parent, Object[] parms, int fetchSize, GxCacheFrequency cacheFrequency, bool blobs, bool forUpdate )
 		{
-			Name = name;
 			Stmt = stmt;
 			Parms = parms;
 		}
