@@ -62,10 +62,10 @@ public class Program
 		Object[] parms = new Object[] { cAT2Id, cAT2AsiId, cAT2AsiLin, lV9cAT2CCId, cAT2FunId, cAT2Importe, cAT2FechaRef, pagingFrom, pagingTo, pagingFrom, pagingTo };
 		pr_default.dynParam(0, constraints);
 		pr_default.execute(0, parms);
+		// AT2Id, AsiId, AsiLin, CCId, FunId, Importe, FechaRe, DescRef, ImpMe; a null column shows empty.
+		int[] order = { 16, 14, 12, 10, 8, 6, 4, 2, 0 };
 		while ( pr_default.getStatus(0) != 101 )
 		{
-			// AT2Id, AsiId, AsiLin, CCId, FunId, Importe, FechaRe, DescRef, ImpMe; a null column shows empty.
-			int[] order = { 16, 14, 12, 10, 8, 6, 4, 2, 0 };
 			String[] fields = new String[order.Length];
 			for ( int i = 0; i < order.Length; i++ )
 			{

@@ -117,11 +117,7 @@ namespace GeneXus.Data.NTier
 		public long getLong( int col ) { return Convert.ToInt64(Value(col)); }
 		public decimal getDecimal( int col ) { return Convert.ToDecimal(Value(col)); }
 		public String getString( int col, int size ) { return Convert.ToString(Value(col)); }
-
-		public DateTime getGXDate( int col )
-		{
-			return wasNull(col) ? DateTime.MinValue : Convert.ToDateTime(Value(col), CultureInfo.InvariantCulture).Date;
-		}
+		public DateTime getGXDate( int col ) { return Convert.ToDateTime(Value(col), CultureInfo.InvariantCulture).Date; }
 	}
 
 	public class ForEachCursor : Cursor
