@@ -73,7 +73,7 @@ namespace GeneXus.Programs
 			StringBuilder sWhereString = new StringBuilder();
 			String scmdbuf;
 			short[] GXv_int16 = new short [11] ;
-			Object[] GXv_Object1 = new Object [2] ;
+			Object[] GXv_Object17 = new Object [2] ;
 			scmdbuf = " [AT2ImpMe], [AT2DescRef], [AT2FechaRe], [AT2Importe], [AT2FunId], [AT2CCId], [AT2AsiLin], [AT2AsiId], [AT2Id]";
 			String sOrderString = "";
 			AddWhere(sWhereString, "([AT2Id] >= @AV6cAT2Id)");
@@ -128,9 +128,9 @@ namespace GeneXus.Programs
 			sOrderString = sOrderString + " ORDER BY [AT2Id]";
 			scmdbuf = "SELECT * FROM (SELECT " + scmdbuf + ", ROW_NUMBER() OVER (" + sOrderString + " ) AS GX_ROW_NUMBER" + " FROM [AsiTra2] WITH (NOLOCK)" + sWhereString + ") AS GX_CTE WHERE GX_ROW_NUMBER >= @GXPagingFrom2 AND GX_ROW_NUMBER <= (CASE WHEN (@GXPagingTo2 < @GXPagingFrom2) THEN CAST(0x7FFFFFFFFFFFFFFF AS bigint) ELSE @GXPagingTo2 END)";
 			scmdbuf += " OPTION (FAST 11)";
-			GXv_Object1[0] = scmdbuf;
-			GXv_Object1[1] = GXv_int16;
-			return GXv_Object1 ;
+			GXv_Object17[0] = scmdbuf;
+			GXv_Object17[1] = GXv_int16;
+			return GXv_Object17 ;
 		}
 
 		protected Object[] conditional_H001V3( IGxContext context ,
